@@ -83,7 +83,7 @@ namespace XNA3Editor
             }
 
             m_sprite = new PRITARIOStaticSprite(spriteBatch, content, shapePath, m_position);
-            m_sprite.GenerateBounds(PRITARIOBounds.BoundType.BoundingRectangle);
+            m_sprite.GenerateBounds(PRITARIOBounds.BoundType.eAABB);
         }
 
         public TYPE ShapeType
