@@ -17,6 +17,7 @@ namespace PRITARIO
             m_min = min;
             m_max = max;
             Repair();
+            m_center = (m_min + m_max) * 0.5f;
         }
 
         public PRITARIOBoundingAABB() : base(BoundType.eAABB)
