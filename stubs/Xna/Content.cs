@@ -22,12 +22,17 @@ namespace Microsoft.Xna.Framework.Content
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, RootDirectory, assetName);
             if (typeof(T) == typeof(Texture2D))
-                return (T)(object)new Texture2D(new Bitmap(path + ".png"));
+            {
+                // Copied to 32-bit ARGB: Mono's System.Drawing applies a colour's alpha only to images that have alpha.
+                using (Bitmap file = new Bitmap(path + ".png"))
+                    return (T)(object)new Texture2D(new Bitmap(file));
+            }
             if (typeof(T) == typeof(SpriteFont))
             {
                 // XNA's font description: FontName and Size pick the font.
-                XElement description = XDocument.Load(path + ".spritefont").Descendants("FontDescription").Single();
-                return (T)(object)new SpriteFont(new Font((string)description.Element("FontName"), (float)description.Element("Size")));
+                XDocument description = XDocument.Load(path + ".spritefont");
+                return (T)(object)new SpriteFont(new Font((string)description.Descendants("FontName").Single(),
+                                                          (float)description.Descendants("Size").Single()));
             }
             throw new NotSupportedException("Cannot load content of type " + typeof(T).Name);
         }
