@@ -263,39 +263,27 @@ namespace Tests
         }
 
         [Fact]
-        public void AnAnimatedSpriteStepsThroughItsFramesAtItsRate()
+        public void AnAnimatedSpriteStepsThroughItsFramesAtItsRateAndLoopsOrStops()
         {
-            PRITARIOAnimatedSprite sprite = new PRITARIOAnimatedSprite(s_spriteBatch, s_game.Content, Vector2.Zero, new PRITARIOAnimation(4, 32, 32, "Strip", true));
-            sprite.FPS = 10;
-            sprite.Update(Elapsed(50));
-            Assert.Equal(0, sprite.CurrentFrame);
-            sprite.Update(Elapsed(60));
-            Assert.Equal(1, sprite.CurrentFrame);
-            Assert.Equal(new Rectangle(32, 0, 32, 32), sprite.Source);
-            sprite.Update(Elapsed(101));
-            sprite.Update(Elapsed(101));
-            sprite.Update(Elapsed(101));
-            Assert.Equal(0, sprite.CurrentFrame);
-            Assert.False(sprite.IsPaused);
+            foreach (bool loop in new[] { true, false })
+            {
+                PRITARIOAnimatedSprite sprite = new PRITARIOAnimatedSprite(s_spriteBatch, s_game.Content, Vector2.Zero, new PRITARIOAnimation(3, 32, 32, "Strip", loop));
+                sprite.FPS = 10;
+                sprite.Update(Elapsed(50));
+                Assert.Equal(0, sprite.CurrentFrame);
+                sprite.Update(Elapsed(60));
+                Assert.Equal(1, sprite.CurrentFrame);
+                Assert.Equal(new Rectangle(32, 0, 32, 32), sprite.Source);
+                sprite.Update(Elapsed(101));
+                sprite.Update(Elapsed(101));
+                Assert.Equal(0, sprite.CurrentFrame);
+                Assert.Equal(!loop, sprite.IsPaused);
 
-            sprite.IsPaused = true;
-            sprite.Update(Elapsed(101));
-            Assert.Equal(0, sprite.CurrentFrame);
-            sprite.Draw();
-        }
-
-        [Fact]
-        public void AnAnimationWithoutLoopStopsOnItsFirstFrameAfterTheLast()
-        {
-            PRITARIOAnimatedSprite sprite = new PRITARIOAnimatedSprite(s_spriteBatch, s_game.Content, Vector2.Zero, new PRITARIOAnimation(2, 32, 32, "Strip", false));
-            sprite.FPS = 10;
-            sprite.Update(Elapsed(101));
-            Assert.Equal(1, sprite.CurrentFrame);
-            sprite.Update(Elapsed(101));
-            Assert.Equal(0, sprite.CurrentFrame);
-            Assert.True(sprite.IsPaused);
-            sprite.Update(Elapsed(101));
-            Assert.Equal(0, sprite.CurrentFrame);
+                sprite.IsPaused = true;
+                sprite.Update(Elapsed(101));
+                Assert.Equal(0, sprite.CurrentFrame);
+                sprite.Draw();
+            }
         }
 
         [Fact]
