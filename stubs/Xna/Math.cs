@@ -58,11 +58,6 @@ namespace Microsoft.Xna.Framework
         public static Vector2 operator *(Vector2 a, float s) { return new Vector2(a.X * s, a.Y * s); }
         public static Vector2 operator *(float s, Vector2 a) { return a * s; }
         public static Vector2 operator /(Vector2 a, float s) { return new Vector2(a.X / s, a.Y / s); }
-
-        public override string ToString()
-        {
-            return "{X:" + X + " Y:" + Y + "}";
-        }
     }
 
     public struct Vector3
