@@ -111,8 +111,8 @@ namespace Tests
 
                     PRITARIOContactData contact = a.Intersects(Bound(typeB, new Vector2(65, 50)));
                     Assert.True(contact.collision, typeA + " with " + typeB);
-                    Assert.Equal(5, Math.Abs(contact.depth), 3);
-                    Assert.Equal(1, Math.Abs(contact.normal.X), 3);
+                    Assert.Equal(5, contact.depth, 3);
+                    Assert.Equal(1, contact.normal.X, 3);
                     // Moving A by -depth along the normal takes it away from B.
                     Assert.True(contact.normal.X * contact.depth > 0, typeA + " with " + typeB);
                     Assert.InRange(contact.worldContact.X, 55, 60);

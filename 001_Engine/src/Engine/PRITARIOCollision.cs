@@ -17,9 +17,9 @@ namespace PRITARIO
 
             float distDifference = difference.Length();
             float combinedSqRadii = circleA.Radius + circleB.Radius;
-            float depth = distDifference - combinedSqRadii;
+            float depth = combinedSqRadii - distDifference;
 
-            if (depth > 0)
+            if (depth < 0)
                 return data;
 
             data.collision = true;
@@ -256,7 +256,6 @@ namespace PRITARIO
                     {
                         case PRITARIOBounds.BoundType.eCIRCLE:
                             data = CircleCircle((PRITARIOBoundingCircle)objectA, (PRITARIOBoundingCircle)objectB);
-                            data.normal = data.normal * -1;
                             break;
 
                         case PRITARIOBounds.BoundType.eAABB:       
