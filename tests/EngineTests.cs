@@ -121,6 +121,18 @@ namespace Tests
         }
 
         [Fact]
+        public void BoundsDeepInsideOrAcrossEachOtherMeetWithTheNormalAndDepthParting()
+        {
+            // A circle whose centre is inside a box leaves through the nearest face.
+            PRITARIOContactData contact = Bound(PRITARIOBounds.BoundType.eAABB, new Vector2(50, 50)).Intersects(Bound(PRITARIOBounds.BoundType.eCIRCLE, new Vector2(55, 52)));
+            Assert.True(contact.collision);
+            Assert.Equal(15, contact.depth, 3);
+            Assert.Equal(1, contact.normal.X, 3);
+            Assert.Equal(0, contact.normal.Y, 3);
+            Assert.Equal(new Vector2(60, 52), contact.worldContact);
+        }
+
+        [Fact]
         public void ThePhysicsManagerIntegratesResolvesTheContactAndCallsBack()
         {
             PRITARIOStaticSprite left = Body(new Vector2(0, 0), new Vector2(10, 0));

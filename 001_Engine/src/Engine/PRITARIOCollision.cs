@@ -86,13 +86,35 @@ namespace PRITARIO
                 return data;
             }
 
+            // A centre inside the box (or on its edge) leaves through the nearest face: its distance is then negative
+            float distance = (float)Math.Sqrt(distDiffSpared);
+            Vector2 faceNormal = Vector2.Zero;
+
+            if (distance == 0)
+            {
+                if (boxHalfExtents.X - Math.Abs(closestPoint.X) < boxHalfExtents.Y - Math.Abs(closestPoint.Y))
+                {
+                    faceNormal.X = closestPoint.X < 0 ? -1 : 1;
+                    closestPoint.X = faceNormal.X * boxHalfExtents.X;
+                }
+                else
+                {
+                    faceNormal.Y = closestPoint.Y < 0 ? -1 : 1;
+                    closestPoint.Y = faceNormal.Y * boxHalfExtents.Y;
+                }
+                distance = -(closestPoint - circleLocalCenter).Length();
+            }
+
             // Circle
             data.collision = true;
             data.worldContact = Vector2.Transform(closestPoint, boxTransform);
-            data.normal = Vector2.Normalize(circleCenter - data.worldContact);
+            if (distance > 0)
+                data.normal = Vector2.Normalize(circleCenter - data.worldContact);
+            else
+                data.normal = Vector2.Transform(closestPoint + faceNormal, boxTransform) - data.worldContact;
             data.localContactA = data.normal * -circle.Radius;
             data.localContactB = closestPoint;
-            data.depth = circleRadius - (float)Math.Sqrt(distDiffSpared);
+            data.depth = circleRadius - distance;
             return data;
         }
 
