@@ -130,6 +130,11 @@ namespace Tests
             Assert.Equal(1, contact.normal.X, 3);
             Assert.Equal(0, contact.normal.Y, 3);
             Assert.Equal(new Vector2(60, 52), contact.worldContact);
+
+            // Two boxes that cross with no corner inside the other meet where their edges cross.
+            contact = new PRITARIOBoundingAABB(new Vector2(0, 40), new Vector2(100, 70)).Intersects(new PRITARIOBoundingOBB(new Vector2(60, 50), 20, 100, 0));
+            Assert.True(contact.collision);
+            Assert.Equal(new Vector2(60, 55), contact.worldContact);
         }
 
         [Fact]

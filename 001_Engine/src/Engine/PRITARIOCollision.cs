@@ -247,6 +247,33 @@ namespace PRITARIO
                 }
             }
 
+            // Crossing boxes have no corner inside the other: there the edges' crossings make the contact
+            if (midPointCount == 0)
+            {
+                for (int i = edgesCountA - 1, j = 0; j < edgesCountA; i = j++)
+                {
+                    for (int k = edgesCountB - 1, l = 0; l < edgesCountB; k = l++)
+                    {
+                        Vector2 edgeA = edgesA[j] - edgesA[i];
+                        Vector2 edgeB = edgesB[l] - edgesB[k];
+                        Vector2 start = edgesB[k] - edgesA[i];
+                        float cross = edgeA.X * edgeB.Y - edgeA.Y * edgeB.X;
+
+                        if (cross == 0)
+                            continue;
+
+                        float t = (start.X * edgeB.Y - start.Y * edgeB.X) / cross;
+                        float u = (start.X * edgeA.Y - start.Y * edgeA.X) / cross;
+
+                        if (t >= 0 && t <= 1 && u >= 0 && u <= 1)
+                        {
+                            midPointSum += edgesA[i] + edgeA * t;
+                            midPointCount++;
+                        }
+                    }
+                }
+            }
+
             if (midPointCount == 0)
                 return data;
 
