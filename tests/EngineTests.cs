@@ -131,6 +131,12 @@ namespace Tests
             Assert.Equal(0, contact.normal.Y, 3);
             Assert.Equal(new Vector2(60, 52), contact.worldContact);
 
+            // Two circles on one centre part along a finite normal.
+            contact = Bound(PRITARIOBounds.BoundType.eCIRCLE, new Vector2(50, 50)).Intersects(Bound(PRITARIOBounds.BoundType.eCIRCLE, new Vector2(50, 50)));
+            Assert.Equal(20, contact.depth, 3);
+            Assert.Equal(1, contact.normal.Length(), 3);
+            Assert.Equal(60, contact.worldContact.X, 3);
+
             // Two boxes that cross with no corner inside the other meet where their edges cross.
             contact = new PRITARIOBoundingAABB(new Vector2(0, 40), new Vector2(100, 70)).Intersects(new PRITARIOBoundingOBB(new Vector2(60, 50), 20, 100, 0));
             Assert.True(contact.collision);

@@ -22,6 +22,13 @@ namespace PRITARIO
             if (depth < 0)
                 return data;
 
+            // Circles on one centre part along X
+            if (distDifference == 0)
+            {
+                difference = new Vector2(1, 0);
+                distDifference = 1;
+            }
+
             data.collision = true;
             data.localContactA = (difference / distDifference) * circleA.Radius;
             data.localContactB = (difference / distDifference) * -circleB.Radius;
