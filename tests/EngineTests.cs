@@ -226,6 +226,23 @@ namespace Tests
             }
         }
 
+        class FlagFour : PRITARIOAnimator
+        {
+            public FlagFour() : base((AnimatorFlags)4) { }
+
+            public override void Update(GameTime gameTime) { }
+        }
+
+        [Fact]
+        public void AnObjectHandsBackTheAnimatorOfAFlagItHoldsAndRefusesOneItLacks()
+        {
+            PRITARIOStaticSprite sprite = Body(Vector2.Zero, Vector2.Zero);
+            FlagFour four = new FlagFour();
+            sprite.AddAnimator(four);
+            Assert.Same(four, sprite.GetAnimator((PRITARIOAnimator.AnimatorFlags)4));
+            Assert.Throws<Exception>(() => sprite.GetAnimator((PRITARIOAnimator.AnimatorFlags)2));
+        }
+
         [Fact]
         public void TheSceneUpdatesItsObjectsHandsBodiesToPhysicsAndDrawsTheVisibleOnes()
         {

@@ -108,7 +108,7 @@ namespace PRITARIO
 
         public PRITARIOAnimator GetAnimator(PRITARIOAnimator.AnimatorFlags flag)
         {
-            if ((uint)flag < 0 || (uint)flag > m_animators.Count)
+            if (!m_animators.ContainsKey((uint)flag))
                 throw new Exception("Error: Get animator failed. Subscript out of range.");
 
             return m_animators[(uint)flag];
