@@ -314,6 +314,8 @@ namespace Tests
                 sprite.Update(Elapsed(60));
                 Assert.Equal(1, sprite.CurrentFrame);
                 Assert.Equal(new Rectangle(32, 0, 32, 32), sprite.Source);
+                sprite.Reload();
+                Assert.Equal(new Rectangle(32, 0, 32, 32), sprite.Source);
                 sprite.Update(Elapsed(101));
                 sprite.Update(Elapsed(101));
                 Assert.Equal(0, sprite.CurrentFrame);

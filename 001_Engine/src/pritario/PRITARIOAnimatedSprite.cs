@@ -100,12 +100,12 @@ namespace PRITARIO
         }
 
         /// <summary>
-        /// reloads the texture from this sprite
+        /// reloads the texture from this sprite, keeping its animation on the current frame
         /// </summary>
         public override void Reload()
         {
             base.Reload();
-            Initialize();
+            Source = new Rectangle(m_currentFrame * m_frameWidth, 0, m_frameWidth, m_frameHeight);
         }
 
 
