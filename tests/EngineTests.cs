@@ -324,6 +324,8 @@ namespace Tests
                 sprite.IsPaused = true;
                 sprite.Update(Elapsed(101));
                 Assert.Equal(0, sprite.CurrentFrame);
+                sprite.CurrentFrame = sprite.TotalFrames;
+                Assert.Equal(2, sprite.CurrentFrame);
                 sprite.Draw();
             }
         }

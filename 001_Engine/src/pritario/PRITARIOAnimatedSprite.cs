@@ -36,7 +36,7 @@ namespace PRITARIO
             get { return m_currentFrame; }
             set
             {
-                m_currentFrame = (int)MathHelper.Clamp(value, 0, m_frameCount);
+                m_currentFrame = (int)MathHelper.Clamp(value, 0, m_frameCount - 1);
             }
 
         }
