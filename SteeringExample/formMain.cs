@@ -46,7 +46,7 @@ namespace XNA3Editor
             int oldValue = MyGame.NumberOfShapes(Shape.TYPE.SQUARE, BaseEntity.TEAM.PLAYER);
             int newValue = (int)numSquares.Value;
 
-            if (GetTotalPlayerShapes() > 10)
+            if (GetTotalPlayerShapes() > Game1.SHAPES_PER_TEAM)
             {
                 numSquares.Value--;
             }
@@ -73,7 +73,7 @@ namespace XNA3Editor
             int oldValue = MyGame.NumberOfShapes(Shape.TYPE.CIRCLE, BaseEntity.TEAM.PLAYER);
             int newValue = (int)numCircles.Value;
 
-            if (GetTotalPlayerShapes() > 10)
+            if (GetTotalPlayerShapes() > Game1.SHAPES_PER_TEAM)
             {
                 numCircles.Value--;
             }
@@ -100,7 +100,7 @@ namespace XNA3Editor
             int oldValue = MyGame.NumberOfShapes(Shape.TYPE.TRIANGLE, BaseEntity.TEAM.PLAYER);
             int newValue = (int)numTriangles.Value;
 
-            if (GetTotalPlayerShapes() > 10)
+            if (GetTotalPlayerShapes() > Game1.SHAPES_PER_TEAM)
             {
                 numTriangles.Value--;
             }
@@ -124,7 +124,7 @@ namespace XNA3Editor
 
         private void UpdateTeamCounter()
         {
-            teamCounter.Text = (10 - GetTotalPlayerShapes()) + " shapes remaining";
+            teamCounter.Text = (Game1.SHAPES_PER_TEAM - GetTotalPlayerShapes()) + " shapes remaining";
         }
 
         private Shape.TYPE TextToType(string shapeType)
