@@ -84,10 +84,10 @@ namespace PRITARIO
             };
 
             //we need for myltiple playr types to assign one of each key
-            m_keyboardMaping = new Dictionary<ePRITARIOKeys, Keys>[4];
+            m_keyboardMaping = new Dictionary<ePRITARIOKeys, Keys>[(int)ePRITARIOPlayer.NUM_PLAYERS];
 
             //initialize the maps
-            for( int player = 0; player < 4; player++ )
+            for( int player = 0; player < (int)ePRITARIOPlayer.NUM_PLAYERS; player++ )
             {
                 m_keyboardMaping[player] = new Dictionary<ePRITARIOKeys, Keys>();
                 for(int i = 0; i < (int) (ePRITARIOKeys.NUM_KEYS); i++ )
