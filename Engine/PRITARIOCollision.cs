@@ -16,8 +16,8 @@ namespace PRITARIO
             Vector2 difference = circleB.Center - circleA.Center;
 
             float distDifference = difference.Length();
-            float combinedSqRadii = circleA.Radius + circleB.Radius;
-            float depth = combinedSqRadii - distDifference;
+            float combinedRadii = circleA.Radius + circleB.Radius;
+            float depth = combinedRadii - distDifference;
 
             if (depth < 0)
                 return data;
@@ -163,23 +163,23 @@ namespace PRITARIO
             List<Vector2> axisA = new List<Vector2>();
             List<Vector2> axisB = new List<Vector2>();
 
-            List<Vector2> edgesA = objectA.GetVerticies();
-            List<Vector2> edgesB = objectB.GetVerticies();
+            List<Vector2> verticiesA = objectA.GetVerticies();
+            List<Vector2> verticiesB = objectB.GetVerticies();
 
 
             // Calculate Axis with verticies A (normals)
-            int edgesCountA = edgesA.Count;
-            int edgesCountB = edgesB.Count;
+            int verticiesCountA = verticiesA.Count;
+            int verticiesCountB = verticiesB.Count;
 
-            for (int i = edgesCountA - 1, j = 0; j < edgesCountA; i = j++)
+            for (int i = verticiesCountA - 1, j = 0; j < verticiesCountA; i = j++)
             {
-                    axisA.Add(Vector2.Normalize(edgesA[j] - edgesA[i]));
+                    axisA.Add(Vector2.Normalize(verticiesA[j] - verticiesA[i]));
             }
 
             // Calculate Axis with verticies B (normals)
-            for (int i = edgesCountB - 1, j = 0; j < edgesCountB; i = j++)
+            for (int i = verticiesCountB - 1, j = 0; j < verticiesCountB; i = j++)
             {
-                    axisB.Add(Vector2.Normalize(edgesB[j] - edgesB[i]));
+                    axisB.Add(Vector2.Normalize(verticiesB[j] - verticiesB[i]));
             }
 
             // Get quantities
@@ -210,8 +210,8 @@ namespace PRITARIO
                 float minB = 0.0f;
                 float maxB = 0.0f;
                 // Project points of the polygon along the axis (comparing dot products)
-                ProjectPolygon(orthagonalEdge, edgesA, ref minA, ref maxA);
-                ProjectPolygon(orthagonalEdge, edgesB, ref minB, ref maxB);
+                ProjectPolygon(orthagonalEdge, verticiesA, ref minA, ref maxA);
+                ProjectPolygon(orthagonalEdge, verticiesB, ref minB, ref maxB);
 
                 // If result is greater than 0, we know there is NO collision
                 float intervalDist = IntervalDistance(minA, maxA, minB, maxB);
@@ -236,20 +236,20 @@ namespace PRITARIO
             Vector2 midPointSum = Vector2.Zero;
             float midPointCount = 0.0f;
 
-            for (int i = 0; i < edgesCountA; i++)
+            for (int i = 0; i < verticiesCountA; i++)
             {
-                if (objectB.IsPointInside(edgesA[i]))
+                if (objectB.IsPointInside(verticiesA[i]))
                 {
-                    midPointSum += edgesA[i];
+                    midPointSum += verticiesA[i];
                     midPointCount++;
                 }
             }
 
-            for (int i = 0; i < edgesCountB; i++)
+            for (int i = 0; i < verticiesCountB; i++)
             {
-                if (objectA.IsPointInside(edgesB[i]))
+                if (objectA.IsPointInside(verticiesB[i]))
                 {
-                    midPointSum += edgesB[i];
+                    midPointSum += verticiesB[i];
                     midPointCount++;
                 }
             }
@@ -257,13 +257,13 @@ namespace PRITARIO
             // Crossing boxes have no corner inside the other: there the edges' crossings make the contact
             if (midPointCount == 0)
             {
-                for (int i = edgesCountA - 1, j = 0; j < edgesCountA; i = j++)
+                for (int i = verticiesCountA - 1, j = 0; j < verticiesCountA; i = j++)
                 {
-                    for (int k = edgesCountB - 1, l = 0; l < edgesCountB; k = l++)
+                    for (int k = verticiesCountB - 1, l = 0; l < verticiesCountB; k = l++)
                     {
-                        Vector2 edgeA = edgesA[j] - edgesA[i];
-                        Vector2 edgeB = edgesB[l] - edgesB[k];
-                        Vector2 start = edgesB[k] - edgesA[i];
+                        Vector2 edgeA = verticiesA[j] - verticiesA[i];
+                        Vector2 edgeB = verticiesB[l] - verticiesB[k];
+                        Vector2 start = verticiesB[k] - verticiesA[i];
                         float cross = edgeA.X * edgeB.Y - edgeA.Y * edgeB.X;
 
                         if (cross == 0)
@@ -274,7 +274,7 @@ namespace PRITARIO
 
                         if (t >= 0 && t <= 1 && u >= 0 && u <= 1)
                         {
-                            midPointSum += edgesA[i] + edgeA * t;
+                            midPointSum += verticiesA[i] + edgeA * t;
                             midPointCount++;
                         }
                     }
