@@ -48,7 +48,7 @@ namespace PRITARIO
 
         public void Update(GameTime gameTime)
         {
-            List<PRITARIOObject> m_physicsObjects = new List<PRITARIOObject>();
+            List<PRITARIOObject> physicsObjects = new List<PRITARIOObject>();
 
             foreach(PRITARIOObject obj in m_objectList)
             {
@@ -56,11 +56,11 @@ namespace PRITARIO
 
                 if ((obj.m_flags & (uint)PRITARIOObject.BaseFlags.eHAS_PHYSICS) != 0)
                 {
-                    m_physicsObjects.Add(obj);
+                    physicsObjects.Add(obj);
                 }
             }
 
-            m_physicsManager.Update(gameTime, ref m_physicsObjects);
+            m_physicsManager.Update(gameTime, ref physicsObjects);
         }
 
         public void Draw()
