@@ -132,7 +132,8 @@ namespace PRITARIO
                 }
             }
 
-            Source = new Rectangle(m_currentFrame * m_frameWidth, 0, m_frameWidth, m_frameHeight);
+            if (m_texture != null)
+                Source = new Rectangle(m_currentFrame * m_frameWidth, 0, m_frameWidth, m_frameHeight);
             base.Update(gameTime);
         }
 

@@ -328,6 +328,9 @@ namespace Tests
                 Assert.Equal(2, sprite.CurrentFrame);
                 sprite.Draw();
             }
+
+            // One made without an animation updates until it is given one.
+            new PRITARIOAnimatedSprite(s_spriteBatch, s_game.Content, Vector2.Zero).Update(Elapsed(50));
         }
 
         [Fact]
