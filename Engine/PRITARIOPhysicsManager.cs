@@ -114,7 +114,8 @@ namespace PRITARIO
             float sum3 = ((Vector2.Dot(rbpn, contact.normal) * Vector2.Dot(rbpn, contact.normal)) * bodyB.InverseInertia);
             float denominator = (sum1 + sum2 + sum3);
 
-            float impulse = numerator / denominator;
+            // Bodies that already move apart take none
+            float impulse = Math.Min(numerator / denominator, 0.0f);
 
             // New Linear Velocity (Calculate for each object)
             Vector2 newLinearVelocity_objA = bodyA.LinearVelocity + impulse * contact.normal * bodyA.InverseMass;

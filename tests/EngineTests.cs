@@ -166,6 +166,15 @@ namespace Tests
             physics.Update(Elapsed(100), ref objects);
             Assert.Empty(contacts);
             Assert.Equal(-2 - 0.9801f, left.Position.X, 3);
+
+            // Bodies that still overlap while moving apart are pushed apart but keep their velocities.
+            left = Body(new Vector2(0, 0), new Vector2(-10, 0));
+            right = Body(new Vector2(20, 0), new Vector2(10, 0));
+            objects = new List<PRITARIOObject> { left, right };
+            physics.Update(Elapsed(0), ref objects);
+            Assert.Single(contacts);
+            Assert.Equal(-9.9f, RigidBody(left).LinearVelocity.X, 3);
+            Assert.Equal(new Vector2(-2, 0), left.Position);
         }
 
         [Fact]
