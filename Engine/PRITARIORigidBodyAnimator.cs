@@ -250,7 +250,7 @@ namespace PRITARIO
         /// <param name="gameTime"></param>
         public override void Update(GameTime gameTime)
         {
-            float deltaTime = gameTime.ElapsedGameTime.Milliseconds / 1000.0f;
+            float deltaTime = (float)gameTime.ElapsedGameTime.TotalMilliseconds / 1000.0f;
 
             //limit max lin force
             if( m_linearForce.LengthSquared() > m_maxLinearForce*m_maxLinearForce )

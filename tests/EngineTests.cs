@@ -212,6 +212,11 @@ namespace Tests
             body.Update(Elapsed(100));
             Assert.Equal(9.801f, body.LinearVelocity.X, 3);
 
+            // A frame of a second and a half moves a body for all of it.
+            PRITARIOStaticSprite slow = Body(Vector2.Zero, new Vector2(10, 0));
+            RigidBody(slow).Update(Elapsed(1500));
+            Assert.Equal(14.85f, slow.Position.X, 3);
+
             body.LinearDamping = 2;
             Assert.Equal(1, body.LinearDamping);
             body.SetMaxValues(float.MaxValue, float.MaxValue, float.MaxValue, 5);
