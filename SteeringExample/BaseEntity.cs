@@ -54,7 +54,7 @@ namespace XNA3Editor
         public virtual void Update(GameTime gameTime, Game1 game)
         {
             //position
-            base.Position = base.Position + (Velocity * (gameTime.ElapsedGameTime.Milliseconds / 1000f));
+            base.Position = base.Position + (Velocity * ((float)gameTime.ElapsedGameTime.TotalMilliseconds / 1000f));
             if (base.Position.X < 0)
             {
                 this.Position = new Vector2(0, this.Position.Y);

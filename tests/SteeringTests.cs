@@ -154,6 +154,9 @@ namespace Tests
             Vector2 before = blue.Position;
             m_game.Step(100);
             Assert.Equal(5f, (blue.Position - before).Length(), 3);
+            before = blue.Position;
+            m_game.Step(1100);
+            Assert.Equal(55f, (blue.Position - before).Length(), 3);
 
             Click("startButton");
             Assert.Equal(Game1.STATE.PAUSED, m_game.State);
