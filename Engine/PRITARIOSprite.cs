@@ -51,7 +51,7 @@ namespace PRITARIO
                 m_boundingVolume.Orientation = m_orientation;
             }
 
-            m_boundingVolume.Update(Position - m_origin, m_orientation);
+            SynchronizeBounds();
         }
 
         public Rectangle Source

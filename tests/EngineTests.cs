@@ -304,6 +304,7 @@ namespace Tests
             {
                 sprite.GenerateBounds(type);
                 Assert.Equal(type, sprite.Bounds.BoundingType);
+                Assert.Equal(new Vector2(100, 100), sprite.Bounds.Center);
                 Assert.Equal(24, sprite.Bounds.Width);
                 sprite.Scale = new Vector2(2, 2);
                 Assert.Equal(48, sprite.Bounds.Height);
