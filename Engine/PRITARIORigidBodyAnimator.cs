@@ -260,9 +260,9 @@ namespace PRITARIO
             }
 
             //limit max torque
-            if(m_torque > m_maxTorque)
+            if(Math.Abs(m_torque) > m_maxTorque)
             {
-                m_torque = m_maxTorque;
+                m_torque = Math.Sign(m_torque) * m_maxTorque;
             }
 
             //update accelrations
@@ -284,9 +284,9 @@ namespace PRITARIO
                 m_linearVelocity = m_linearVelocity * m_maxLinearSpeed;
             }
 
-            if(m_angularVelocity > m_maxAngularVelocity)
+            if(Math.Abs(m_angularVelocity) > m_maxAngularVelocity)
             {
-                m_angularVelocity = m_maxAngularVelocity;
+                m_angularVelocity = Math.Sign(m_angularVelocity) * m_maxAngularVelocity;
             }
 
             //upadte position

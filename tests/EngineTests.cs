@@ -228,6 +228,16 @@ namespace Tests
             body.Update(Elapsed(100));
             Assert.True(body.AngularVelocity > 0);
             Assert.True(sprite.Orientation > 0);
+
+            // Torque and spin are limited in both directions.
+            body.SetMaxValues(1, 10, float.MaxValue, 5);
+            body.AngularVelocity = 0;
+            body.AddForceAtPoint(sprite.Position + new Vector2(10, 0), new Vector2(0, -1000));
+            body.Update(Elapsed(100));
+            Assert.Equal(-0.00099f, body.AngularVelocity, 5);
+            body.AngularVelocity = -10;
+            body.Update(Elapsed(100));
+            Assert.Equal(-1, body.AngularVelocity, 3);
         }
 
         class Probe : PRITARIOObject
