@@ -48,11 +48,9 @@ namespace PRITARIO
             }
 
             //calculate the objects transformation
-            m_transformation = Matrix.Identity;
+            m_transformation = Matrix.CreateRotationZ(m_userObject.Orientation);
             m_transformation.M41 = m_userObject.Position.X;
             m_transformation.M42 = m_userObject.Position.Y;
-
-            Matrix.CreateRotationZ(m_userObject.Orientation);
         }
 
         /// <summary>
